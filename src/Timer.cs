@@ -1,0 +1,64 @@
+using System;
+using UnityEngine;
+using System.Collections;
+
+public class Timer : MonoBehaviour
+{
+    public delegate void Func(Timer target);
+    public Func timerHendler;
+    int counter = 0;
+    bool _pause;
+    int count;
+    int timeMS;
+
+    /// <summary>
+    /// Sets the number of ticks and the gap between them in milliseconds, and resets the tick
+    /// count.
+    /// </summary>
+    public void newTimer(int _count, int _timeMS)
+    {
+        counter = 0;
+        count = _count;
+        timeMS = _timeMS;
+    }
+
+    public void start()
+    {
+        if (counter < count)
+            StartCoroutine(MyMethod(count, timeMS));
+    }
+
+    public void stop()
+    {
+        counter = 1;
+        _pause = true;
+    }
+
+    /// <summary>
+    /// Each run counts a tick, waits timeMS, calls timerHendler and chains the next run until count
+    /// ticks have fired.
+    /// </summary>
+    IEnumerator MyMethod(int count, int timeMS)
+    {
+        counter++;
+        yield return new WaitForSeconds(timeMS / 1000f);
+        if (!_pause)
+        {
+            timerHendler(this);
+
+            if (counter < count)
+                StartCoroutine(MyMethod(count, timeMS));
+        }
+        else
+        {
+            // A paused wait fires nothing, gives back its tick and clears the pause.
+            counter--;
+            _pause = false;
+        }
+    }
+
+    public void pause()
+    {
+        _pause = true;
+    }
+}

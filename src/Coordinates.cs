@@ -1,0 +1,7 @@
+/// <summary>
+/// A point in texture coordinates.
+/// </summary>
+public class Coordinates {
+	public float X;
+	public float Y;
+}

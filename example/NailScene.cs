@@ -21,6 +21,11 @@ public class NailScene {
 	public GameObject MainNail(string name) { return MainScreen.transform.FindChild(name).gameObject; }
 	public GameObject EditorNail(string name) { return OneNail.transform.FindChild(name).gameObject; }
 
+	/// Button j of a palette page, found while the page is showing.
+	public static Button PageButton(string page, int button) {
+		return GameObject.Find(page).transform.GetChild(0).GetChild(button).GetComponent<Button>();
+	}
+
 	/// A new scene on a 1280 x 720 screen, built but not loaded.
 	public static NailScene Build() {
 		SceneHost.NewScene();

@@ -21,7 +21,7 @@ public static class Program {
 
 		scene.DrawButton.onClick.Invoke();
 		scene.DrawPalette.NextPalette();
-		Page("DrawPalette1", 5).onClick.Invoke();
+		NailScene.PageButton("DrawPalette1", 5).onClick.Invoke();
 		SceneHost.Frame(0.02f);
 		Color color = scene.Game.CurrentNail.GetComponent<Drawing>().Color;
 		Show($"colour ({color.r:F2}, {color.g:F2}, {color.b:F2}, {color.a:F2}) from page 2");
@@ -37,7 +37,7 @@ public static class Program {
 		scene.ItemsButton.onClick.Invoke();
 		scene.ItemPalette.NextPalette();
 		scene.ItemPalette.NextPalette();
-		Page("ItemPalette2", 3).onClick.Invoke();
+		NailScene.PageButton("ItemPalette2", 3).onClick.Invoke();
 		SceneHost.Frame(0.02f);
 		Transform item = nail.transform.FindChild("AccContainer").GetChild(0);
 		Transform copy = item.GetComponent<NailAccessory>().OnMainScreen.transform;
@@ -47,17 +47,13 @@ public static class Program {
 		Show($"drag to {Text(item.position)}, main-screen copy at {Text(copy.position)}");
 
 		scene.GradientButton.onClick.Invoke();
-		Page("GradientPalette", 7).onClick.Invoke();
+		NailScene.PageButton("GradientPalette", 7).onClick.Invoke();
 		Gradient gradients = nail.GetComponent<Gradient>();
 		Show($"gradient {Array.IndexOf(gradients.Gradients, nail.GetComponent<SpriteRenderer>().sprite)}, painted layer shown: {scene.Game.CurrentNail.Tex.enabled}");
 
 		scene.BackButton.onClick.Invoke();
 		SceneHost.Frame(0.02f);
 		Show("back");
-	}
-
-	static UnityEngine.UI.Button Page(string page, int button) {
-		return GameObject.Find(page).transform.GetChild(0).GetChild(button).GetComponent<UnityEngine.UI.Button>();
 	}
 
 	static int Painted(Texture2D texture) {

@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Lazily created singleton. The first access loads the profile, applies its volumes and keeps the
-/// screen awake.
+/// Lazily created singleton. The first access loads the profile, applies its volumes, keeps the
+/// screen awake and fits the view to the screen.
 /// </summary>
 public class MApplication {
     static MApplication _instance;
@@ -12,6 +12,7 @@ public class MApplication {
         MSound.volume = profile.soundVolume;
         MMusic.volume = profile.musicVolume;
         Screen.sleepTimeout = SleepTimeout.NeverSleep;
+        resize();
 
     }
 

@@ -39,7 +39,7 @@ public class Item : MonoBehaviour {
 		// side and 0.5 world units top and bottom. Outside that area the item stays where it is.
 		if (mousePos.x > Nail.GetComponent<Renderer>().bounds.min.x + Nail.GetComponent<Renderer>().bounds.size.x/5 && mousePos.x < Nail.GetComponent<Renderer>().bounds.max.x - Nail.GetComponent<Renderer>().bounds.size.x/5) {
 			if (mousePos.y > Nail.GetComponent<Renderer>().bounds.min.y + 0.5f && mousePos.y < Nail.GetComponent<Renderer>().bounds.max.y - 0.5f) {
-				this.transform.position = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+				this.transform.position = new Vector3(mousePos.x, mousePos.y, this.transform.position.z);
 			}
 		}
 	}

@@ -10,6 +10,7 @@ public class Timer : MonoBehaviour
     bool _pause;
     int count;
     int timeMS;
+    int pending;
 
     /// <summary>
     /// Sets the number of ticks and the gap between them in milliseconds, and resets the tick
@@ -30,8 +31,8 @@ public class Timer : MonoBehaviour
 
     public void stop()
     {
-        counter = 1;
-        _pause = true;
+        counter = pending > 0 ? 1 : 0;
+        _pause = pending > 0;
     }
 
     /// <summary>
@@ -41,7 +42,9 @@ public class Timer : MonoBehaviour
     IEnumerator MyMethod(int count, int timeMS)
     {
         counter++;
+        pending++;
         yield return new WaitForSeconds(timeMS / 1000f);
+        pending--;
         if (!_pause)
         {
             timerHendler(this);
@@ -59,6 +62,6 @@ public class Timer : MonoBehaviour
 
     public void pause()
     {
-        _pause = true;
+        _pause = pending > 0;
     }
 }

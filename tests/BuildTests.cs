@@ -43,5 +43,16 @@ public class BuildTests {
 		timer.start();
 		for (int i = 0; i < 20; i++) SceneHost.Frame(0.05f);
 		Assert.Equal(3, fired);
+
+		// Stopped or paused with no tick pending, the timer starts afresh.
+		timer.stop();
+		timer.start();
+		for (int i = 0; i < 20; i++) SceneHost.Frame(0.05f);
+		Assert.Equal(6, fired);
+		timer.pause();
+		timer.newTimer(1, 100);
+		timer.start();
+		for (int i = 0; i < 4; i++) SceneHost.Frame(0.05f);
+		Assert.Equal(7, fired);
 	}
 }

@@ -155,7 +155,7 @@ public class FrameworkTests {
 		Assert.Same(sprite, renderer.sprite);
 		Assert.Equal(0.75f, itemObject.transform.position.x, 3);
 		Assert.Equal(1.5f, itemObject.transform.position.y, 3);
-		itemObject.transform.position = new Vector3(1.2f, 0.4f);
+		itemObject.transform.position = new Vector3(1.2f, 0.4f, 5);
 		item.WritePosition(nail);
 		Assert.Equal(0.7f, item.RelativePos.x, 3);
 		Assert.Equal(0.2f, item.RelativePos.y, 3);
@@ -166,6 +166,7 @@ public class FrameworkTests {
 		SceneHost.Mouse(itemObject, "OnMouseDrag", new Vector3(740, 460));
 		Assert.Equal(1, itemObject.transform.position.x, 3);
 		Assert.Equal(1, itemObject.transform.position.y, 3);
+		Assert.Equal(5, itemObject.transform.position.z, 3);
 	}
 
 	[Fact]

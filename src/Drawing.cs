@@ -119,9 +119,9 @@ public class Drawing : MonoBehaviour
 		float d1 = (radius * dy / hypot / 2); 
 		float d2 = (radius * dx / hypot / 2); 
 
-		Coordinates first = new Coordinates ();
-		first.X = prevx - d1;
-		first.Y = prevy + d2;
+		Coordinates p1 = new Coordinates ();
+		p1.X = prevx - d1;
+		p1.Y = prevy + d2;
 		Coordinates p2 = new Coordinates ();
 		p2.X = prevx + d1;
 		p2.Y = prevy - d2;
@@ -132,7 +132,7 @@ public class Drawing : MonoBehaviour
 		p4.X = _curPosition.x - d1;
 		p4.Y = _curPosition.y + d2;
 
-		var list = new[] { first, p2, p3, p4 };
+		var list = new[] { p1, p2, p3, p4 };
 		var minX = list.AsEnumerable().OrderBy(q => q.X).First();
 		var maxX = list.AsEnumerable().OrderBy(q => q.X).Last();
 		var maxY = list.AsEnumerable().OrderBy(q => q.Y).Last();
@@ -158,19 +158,19 @@ public class Drawing : MonoBehaviour
 		// Columns of the quad are filled between a lower edge through minY and an upper edge
 		// through maxY. Unlike the disc, these writes are not bounds-checked.
 		for (int i=(int)(minX.X); i<(int)(maxX.X); i++) {
-			float y100=0;
-			float y101=0;
+			float upperY=0;
+			float lowerY=0;
 			if (i < maxY.X) {
-				y100 = (i - minX.X) * (maxY.Y - minX.Y) / (maxY.X - minX.X) + minX.Y;
+				upperY = (i - minX.X) * (maxY.Y - minX.Y) / (maxY.X - minX.X) + minX.Y;
 			} else {
-				y100 = (i - maxY.X) * (maxX.Y - maxY.Y) / (maxX.X - maxY.X) + maxY.Y; 
+				upperY = (i - maxY.X) * (maxX.Y - maxY.Y) / (maxX.X - maxY.X) + maxY.Y; 
 			}
 			if (i < minY.X) {
-				y101 = (i - minX.X) * (minY.Y - minX.Y) / (minY.X - minX.X) + minX.Y; 
+				lowerY = (i - minX.X) * (minY.Y - minX.Y) / (minY.X - minX.X) + minX.Y; 
 			} else {
-				y101 = (i - minY.X) * (maxX.Y - minY.Y) / (maxX.X - minY.X) + minY.Y; 
+				lowerY = (i - minY.X) * (maxX.Y - minY.Y) / (maxX.X - minY.X) + minY.Y; 
 			}
-			for (int j = (int)y101; j <= (int)y100; j++) {
+			for (int j = (int)lowerY; j <= (int)upperY; j++) {
 				Color c = Color;
 				c.a=1; //uneraseable
 				_destRenderer.sprite.texture.SetPixel (i, j, c);

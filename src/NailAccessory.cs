@@ -19,20 +19,20 @@ public class NailAccessory : MonoBehaviour {
 		// Dragging only moves the accessory while the game is in the Item state.
 		if(_game.State != GameState.Item) return;
 			
-		Vector3 screenPoint = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+		Vector3 mousePos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
 		
 		// Drags are ignored within a fifth of the nail's width of either side, and within 0.5
 		// world units of its top or bottom.
-		if (screenPoint.x <= Nail.GetComponent<Renderer>().bounds.min.x + Nail.GetComponent<Renderer>().bounds.size.x/5)
+		if (mousePos.x <= Nail.GetComponent<Renderer>().bounds.min.x + Nail.GetComponent<Renderer>().bounds.size.x/5)
 			return;
 		
-		if (screenPoint.x >= Nail.GetComponent<Renderer>().bounds.max.x - Nail.GetComponent<Renderer>().bounds.size.x/5)
+		if (mousePos.x >= Nail.GetComponent<Renderer>().bounds.max.x - Nail.GetComponent<Renderer>().bounds.size.x/5)
 			return;
 		
-		if (screenPoint.y <= Nail.GetComponent<Renderer>().bounds.min.y + 0.5f )
+		if (mousePos.y <= Nail.GetComponent<Renderer>().bounds.min.y + 0.5f )
 			return;
 		
-		if (screenPoint.y >= Nail.GetComponent<Renderer>().bounds.max.y -  0.5f )
+		if (mousePos.y >= Nail.GetComponent<Renderer>().bounds.max.y -  0.5f )
 			return;
 
 		_prevPos = transform.localPosition;

@@ -6,7 +6,7 @@ public class Notifications : MonoBehaviour {
 	/// <summary>
 	/// Static, so the setup runs once per session, and only on Android.
 	/// </summary>
-	static PushNotification nots;
+	static PushNotification pushNotification;
 
 	public int delay = 0; 
 	public string[] strings;
@@ -14,7 +14,7 @@ public class Notifications : MonoBehaviour {
 	void Start () {
 		
 		if (Application.platform == RuntimePlatform.Android) {
-			if (nots == null) nots = new PushNotification(strings,delay);
+			if (pushNotification == null) pushNotification = new PushNotification(strings,delay);
 			
 		}
 	}

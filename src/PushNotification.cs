@@ -35,7 +35,7 @@ public class PushNotification {
     /// be present.
     /// </summary>
     public bool getSend() {
-        bool psend = false;
+        bool send = false;
         using (AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer")) {
             playerActivityContext = jc.GetStatic<AndroidJavaObject>("currentActivity");
         }
@@ -46,10 +46,10 @@ public class PushNotification {
             if (jc != null) {
                 notificationObject = jc.CallStatic<AndroidJavaObject>("instance");
                 notificationObject.Call("setContext", playerActivityContext);
-                psend = notificationObject.Call<bool>("getSend");
+                send = notificationObject.Call<bool>("getSend");
             }
         }
-        return psend;
+        return send;
     }
 
     /// <summary>

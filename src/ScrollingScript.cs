@@ -40,10 +40,10 @@ public class ScrollingScript : MonoBehaviour {
 			comp.alpha = 1f;
 			for (int i = 0; i < backgroundPart.Count; i++)
 			{
-				MSprite comp3 = backgroundPart[i].GetComponent<MSprite>();
-				float a = backgroundPart[0].GetComponent<MSprite>().scaleX;
-				backgroundPart[i].GetComponent<MSprite>().scaleY = a;
-				comp3.scaleX = a;
+				MSprite partSprite = backgroundPart[i].GetComponent<MSprite>();
+				float scale = backgroundPart[0].GetComponent<MSprite>().scaleX;
+				backgroundPart[i].GetComponent<MSprite>().scaleY = scale;
+				partSprite.scaleX = scale;
 			}
 
 			//Fix for background gap

@@ -26,7 +26,7 @@ public class Timer : MonoBehaviour
     public void start()
     {
         if (counter < count)
-            StartCoroutine(MyMethod(count, timeMS));
+            StartCoroutine(Tick(count, timeMS));
     }
 
     public void stop()
@@ -39,7 +39,7 @@ public class Timer : MonoBehaviour
     /// Each run counts a tick, waits timeMS, calls timerHendler and chains the next run until count
     /// ticks have fired.
     /// </summary>
-    IEnumerator MyMethod(int count, int timeMS)
+    IEnumerator Tick(int count, int timeMS)
     {
         counter++;
         pending++;
@@ -50,7 +50,7 @@ public class Timer : MonoBehaviour
             timerHendler(this);
 
             if (counter < count)
-                StartCoroutine(MyMethod(count, timeMS));
+                StartCoroutine(Tick(count, timeMS));
         }
         else
         {

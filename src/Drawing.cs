@@ -133,10 +133,10 @@ public class Drawing : MonoBehaviour
 		p4.Y = _curPosition.y + d2;
 
 		var list = new[] { p1, p2, p3, p4 };
-		var minX = list.AsEnumerable().OrderBy(q => q.X).First();
-		var maxX = list.AsEnumerable().OrderBy(q => q.X).Last();
-		var maxY = list.AsEnumerable().OrderBy(q => q.Y).Last();
-		var minY = list.AsEnumerable().OrderBy(q => q.Y).First();
+		var minX = list.OrderBy(q => q.X).First();
+		var maxX = list.OrderBy(q => q.X).Last();
+		var maxY = list.OrderBy(q => q.Y).Last();
+		var minY = list.OrderBy(q => q.Y).First();
 
         // The condition below is (i-r/2)^2 + (j-r/2)^2 < (r/2)^2, which paints a disc of diameter
         // radius centred on (x, y).

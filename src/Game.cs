@@ -29,12 +29,9 @@ public class Game : MonoBehaviour {
 	/// Copies SrcTexture into tex pixel by pixel; tex must be at least as large in both dimensions.
 	/// </summary>
 	public void DrawTexture(Texture2D tex) {
-		Color[][] brush = new Color[SrcTexture.width][];
 		for (int i=0; i<SrcTexture.width; i++) { 
-			brush[i] = new Color[SrcTexture.height];
 			for (int j=0; j<SrcTexture.height; j++) { 
-				brush[i][j] = SrcTexture.GetPixel(i,j);
-				tex.SetPixel(i,j,brush[i][j]);
+				tex.SetPixel(i,j,SrcTexture.GetPixel(i,j));
 			}
 		}
 		tex.Apply();

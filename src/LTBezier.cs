@@ -48,7 +48,7 @@ public class LTBezier {
 		int high = (int)this.len;
 		int index = 0;
 		while (low < high) {
-			index = low + ((int)((float)(high - low) / 2) | 0);
+			index = low + (high - low) / 2;
 			if (this.arcLengths[index] < targetLength) {
 				low = index + 1;
 			} else {

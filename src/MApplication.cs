@@ -46,8 +46,7 @@ public class MApplication {
     {
         try
         {
-            string path = "banner";
-            TextAsset t = Resources.Load(path) as TextAsset;
+            TextAsset t = Resources.Load("banner") as TextAsset;
             return bool.Parse(t.text);
         }
         catch

@@ -10,10 +10,8 @@ public class PushNotification {
     /// Only on Android does this construct anything; elsewhere both Java handles stay null and no
     /// notification is scheduled.
     /// </summary>
-    public PushNotification(string[] notstrings, int timeIntervalSeconds) {
+    public PushNotification(string[] notificationStrings, int timeIntervalSeconds) {
         if (Application.platform == RuntimePlatform.Android) {
-            string[] notificationStrings = notstrings;
-
             // The current activity is read before the plugin object, because setContext needs it
             // before SendNotification is called.
             using (AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer")) {

@@ -16,8 +16,7 @@ public class PushNotifications : MonoBehaviour
         TextAsset t = Resources.Load("notification") as TextAsset;
         // One entry per line of the "notification" resource. A trailing newline adds an empty last
         // entry.
-        string[] str = t.text.Split('\n');
-        list.AddRange(str);
+        list.AddRange(t.text.Split('\n'));
     }
 
     // Update is called once per frame

@@ -46,7 +46,7 @@ public class Drawing : MonoBehaviour
 			Vector3 mousepos = Input.mousePosition;
 			// For example, a 1080-wide screen and a 512-wide texture put a mouse x of 540 at texel
 			// 256.
-			float w = mousepos.x / Screen.width; //mouse coordinates in normalized coordinate system (?????)
+			float w = mousepos.x / Screen.width; //mouse coordinates in normalized coordinate system
 			float h = mousepos.y / Screen.height;
 			_curPosition.x = w * _destRenderer.sprite.texture.width; 
 			_curPosition.y = h * _destRenderer.sprite.texture.height; 
@@ -66,7 +66,7 @@ public class Drawing : MonoBehaviour
 			if (_timeCounter > 2) {
 				_timeCounter =0;
 				Vector3 mousepos = Input.mousePosition;
-				float w = mousepos.x / Screen.width; //mouse coordinates in normalized coordinate system (?????)
+				float w = mousepos.x / Screen.width; //mouse coordinates in normalized coordinate system
 				float h = mousepos.y / Screen.height;
 				prevx = _curPosition.x;
 				prevy = _curPosition.y;

@@ -3,7 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// The nail editor's jobs, played on the example's scene as the player plays them.
+/// The nail editor, played on the example's scene as the player plays it.
 public class NailTests {
 	NailScene scene = NailScene.Build();
 	Game game;

@@ -4,7 +4,7 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-public class BuildTests {
+public class HelperTests {
 	[Fact]
 	public void CsvReaderSplitsRowsByCommasAndCellsByTabs() {
 		List<List<string>> rows = new CSVReader("rows").data;
